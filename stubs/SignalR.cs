@@ -71,6 +71,7 @@ namespace Microsoft.AspNet.SignalR
 ";
         private static readonly List<object> messages = new List<object>();
         private static readonly JavaScriptSerializer json = new JavaScriptSerializer();
+        private static readonly Type[] hubs = typeof(Hub).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Hub))).ToArray();
 
         public static void Broadcast(string hub, string method, object[] args)
         {
@@ -95,7 +96,6 @@ namespace Microsoft.AspNet.SignalR
 
         public void ProcessRequest(HttpContext context)
         {
-            var hubs = typeof(Hub).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Hub)));
             var response = context.Response;
             switch (Path.GetFileName(context.Request.Path))
             {
