@@ -12,7 +12,7 @@ connect() { curl -s "$url/signalr/poll?since=" | grep -o '[0-9]\+'; }
 poll() { curl -s "$url/signalr/poll?since=$1"; }
 hub=2b1c6a0e-1f7e-4c3e-9a7e-1d2f3a4b5c6d
 send() { curl -s -o /dev/null -w '%{http_code}' -H 'Content-Type: application/json' $url/signalr/send \
-    --data "{\"hub\":\"CommentHub\",\"method\":\"Send\",\"args\":[\"Ann\",\"$1\",0,\"$hub\",\"c1\",\"\",\"\"]}"; }
+    --data "{\"hub\":\"CommentHub\",\"method\":\"Send\",\"args\":[\"Ann\",\"$1\",${2:-1},\"$hub\",\"c1\",\"\",\"\"]}"; }
 comment() { echo "<comment id=\\\"c1\\\"><message>$1</message></comment>"; }
 
 page=$(curl -s -w '%{http_code}' $url/Pages/Comments.aspx)
@@ -21,14 +21,14 @@ check "jquery" "$(curl -s -o /dev/null -w '%{http_code}' $url/node_modules/jquer
 check "hubs" "$(curl -s $url/signalr/hubs)" 'commentHub = .*send: function'
 
 a=$(connect) b=$(connect)
-send "$(comment hello)" > /dev/null
+send "$(comment 'hello, did it fail')" > /dev/null
 year=$(date +%Y)
 check "broadcast to A" "$(poll $a)" "\"broadcastMessage\",\"args\":\[\"Ann\",\".*hello.*$year.*\",1,\"$hub\",\"c1\"\]"
 check "broadcast to B" "$(poll $b)" '"broadcastMessage".*hello'
 
 a=$(connect)
-send "$(comment 'it will fail')" > /dev/null
-check "other user, no date" "$(poll $a)" 'u003eit will fail\\u003c/p\\u003e\\u003c/div\\u003e",0,'
+send "$(comment hello)" 0 > /dev/null
+check "other user, no date" "$(poll $a)" 'u003ehello\\u003c/p\\u003e\\u003c/div\\u003e",0,'
 
 a=$(connect)
 check "empty message" "$(send "$(comment '')") $(poll $a)" '^200 \{"since":[0-9]+,"messages":\[\]\}$'

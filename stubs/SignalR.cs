@@ -1,6 +1,7 @@
 // Stand-in for ASP.NET SignalR 1.x (Microsoft.AspNet.SignalR), which no registry here serves:
-// Hub with Clients.All, and MapHubs, which serves ~/signalr/hubs, calls hub methods and hands
-// each page, by plain polling, the messages broadcast since its last request.
+// Hub with Clients.All, and MapHubs, which serves ~/signalr/hubs, calls hub methods outside the
+// request (no HttpContext.Current, as under SignalR) and hands each page, by plain polling, the
+// messages broadcast since its last request.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,6 +9,7 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.Routing;
 using System.Web.Script.Serialization;
@@ -119,8 +121,8 @@ namespace Microsoft.AspNet.SignalR
                         var args = (IList)call["args"];
                         var type = hubs.First(t => t.Name == (string)call["hub"]);
                         var method = type.GetMethod((string)call["method"]);
-                        method.Invoke(Activator.CreateInstance(type), method.GetParameters()
-                            .Select(p => json.ConvertToType(args[p.Position], p.ParameterType)).ToArray());
+                        Task.Run(() => method.Invoke(Activator.CreateInstance(type), method.GetParameters()
+                            .Select(p => json.ConvertToType(args[p.Position], p.ParameterType)).ToArray())).GetAwaiter().GetResult();
                     }
                     catch (Exception ex)
                     {

@@ -27,7 +27,7 @@ namespace SignalR
                 if (completeMessage != string.Empty && completeMessage != null)
                 {
                     var comment = new Comment() { Body = completeMessage, ContentId = Guid.Parse(Guid.NewGuid().ToString()), CreationDate = DateTime.Now, UserId = Guid.Parse(Guid.NewGuid().ToString()), Id = Guid.Parse(Guid.NewGuid().ToString()) };
-                    if (message.Contains("fail")) //other user
+                    if (status == 0) //other user
                     {
 
                         xslArgs.AddParam("ResultSet", "", 0);
@@ -50,9 +50,10 @@ namespace SignalR
             }
             catch (Exception ex)
             {
+                xslArgs.Clear();
                 xslArgs.AddParam("ResultSet", "", 0);
 
-                switch (ex.GetType().ToString())
+                switch (ex.GetType().Name)
                 {
                     case "SqlException":
                         Clients.All.broadcastMessage(name, xSLTransformer.TransformToHtml(xmlCommentOriginal, "Comments.xslt", xslArgs), -2, hubId, thisId);

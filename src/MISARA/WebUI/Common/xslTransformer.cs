@@ -18,7 +18,7 @@ namespace MISARA.WebUI.Common
             try
             {
                 XslCompiledTransform xslTransformation = new XslCompiledTransform();
-                xslTransformation.Load(System.Web.HttpContext.Current.Server.MapPath("~/XSLT/" + XmlTransformer));
+                xslTransformation.Load(Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "XSLT", XmlTransformer));
 
                 StringBuilder resultString = new StringBuilder();
                 StringReader stringReaderXml = new StringReader(xmlDocument.InnerXml);
@@ -39,7 +39,7 @@ namespace MISARA.WebUI.Common
             {
 
                 XslCompiledTransform xslTransformation = new XslCompiledTransform();
-                xslTransformation.Load(System.Web.HttpContext.Current.Server.MapPath("~/XSLT/" + XmlTransformer));
+                xslTransformation.Load(Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "XSLT", XmlTransformer));
 
 
                 StringBuilder resultString = new StringBuilder();

@@ -23,7 +23,7 @@
                 $('#send').click(function () {
                     var id = newId(), text = $('#message').val().replace(/&/g, '&amp;').replace(/</g, '&lt;').replace(/>/g, '&gt;');
                     commentHub.server.send($('#displayname').val(), '<comment id="' + id + '"><message>' + text + '</message></comment>',
-                        0, hubId, id, '', $('#userID').val());
+                        1, hubId, id, '', $('#userID').val());
                     $('#message').val('');
                 });
             });
