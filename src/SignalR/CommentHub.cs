@@ -26,7 +26,7 @@ namespace SignalR
             {
                 if (completeMessage != string.Empty && completeMessage != null)
                 {
-                    var comment = new Comment() { Body = completeMessage, ContentId = Guid.Parse(Guid.NewGuid().ToString()), CreationDate = DateTime.Now, UserId = Guid.Parse(Guid.NewGuid().ToString()), Id = Guid.Parse(Guid.NewGuid().ToString()) };
+                    var comment = new Comment() { Body = completeMessage, ContentId = Guid.NewGuid(), CreationDate = DateTime.Now, UserId = Guid.NewGuid(), Id = Guid.NewGuid() };
                     if (status == 0) //other user
                     {
 
