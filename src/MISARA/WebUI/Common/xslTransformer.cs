@@ -13,12 +13,12 @@ namespace MISARA.WebUI.Common
     {
 
 
-        public string TransformToHtml(XmlDocument xmlDocument, string XmlTransformer)
+        public string TransformToHtml(XmlDocument xmlDocument, string xslFileName)
         {
             try
             {
                 XslCompiledTransform xslTransformation = new XslCompiledTransform();
-                xslTransformation.Load(Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "XSLT", XmlTransformer));
+                xslTransformation.Load(Path.Combine(HttpRuntime.AppDomainAppPath, "XSLT", xslFileName));
 
                 StringBuilder resultString = new StringBuilder();
                 StringReader stringReaderXml = new StringReader(xmlDocument.InnerXml);
@@ -33,13 +33,13 @@ namespace MISARA.WebUI.Common
             catch (Exception ex) { throw new Exception(ex.InnerException != null ? ex.InnerException.Message : ex.Message); }
         }
 
-        public string TransformToHtml(XmlDocument xmlDocument, string XmlTransformer, XsltArgumentList Argument)
+        public string TransformToHtml(XmlDocument xmlDocument, string xslFileName, XsltArgumentList Argument)
         {
             try
             {
 
                 XslCompiledTransform xslTransformation = new XslCompiledTransform();
-                xslTransformation.Load(Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "XSLT", XmlTransformer));
+                xslTransformation.Load(Path.Combine(HttpRuntime.AppDomainAppPath, "XSLT", xslFileName));
 
 
                 StringBuilder resultString = new StringBuilder();
